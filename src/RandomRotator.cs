@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RandomRotator : MonoBehaviour
+{
+    void Start()
+    {
+        gameObject.transform.rotation = Random.rotation;
+    }
+}
