@@ -1,0 +1,7 @@
+namespace RollingBall
+{
+    interface IEnemyGenerator
+    {
+        void GenerateEnemies(SegmentInfo info);
+    }
+}

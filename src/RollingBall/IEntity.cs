@@ -1,0 +1,7 @@
+namespace RollingBall
+{
+    public interface IEntity
+    {
+        void UpdateInfo();
+    }
+}

@@ -1,0 +1,7 @@
+namespace RollingBall
+{
+    public interface IObserver
+    {
+        void OnNotify(IEntity entity, EventType @event);
+    }
+}
