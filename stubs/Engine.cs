@@ -1,4 +1,4 @@
-// Stand-in for the Unity player, not the engine: what only host/ and the tests call (settings, assets, prefabs, scenes, frames, input, clicks).
+// Stand-in for the Unity player, not the engine: what only host/ and the tests call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace UnityEngine
         public static bool Quit;
         private static float fixedTime;
 
-        public static IEnumerable<GameObject> Objects => objects.Where(o => o.activeInHierarchy).ToList();
+        public static IEnumerable<GameObject> Objects => objects.Where(o => o.activeInHierarchy);
 
         public static GameObject Prefab(string name, Func<GameObject> build)
         {
@@ -26,8 +26,7 @@ namespace UnityEngine
 
         public static T Set<T>(this T component, string field, object value) where T : Component
         {
-            component.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(component, value);
+            component.GetType().GetField(field, Members).SetValue(component, value);
             return component;
         }
 
@@ -42,11 +41,11 @@ namespace UnityEngine
             }
 
             Broadcast("Update");
-            foreach (Coroutine coroutine in coroutines.ToList())
+            foreach (Coroutine coroutine in coroutines.Where(c => c.wake <= time).ToList())
             {
-                if (coroutines.Contains(coroutine) && coroutine.wake <= time && !coroutine.Step())
+                if (coroutines.Remove(coroutine))
                 {
-                    coroutines.Remove(coroutine);
+                    Resume(coroutine);
                 }
             }
 
@@ -63,7 +62,7 @@ namespace UnityEngine
             Input.keys.Clear();
             Input.mouseDown = false;
             Input.touches.RemoveAll(t => t.phase == TouchPhase.Ended);
-            SetPhase(TouchPhase.Stationary);
+            Input.touches.ForEach(t => t.phase = TouchPhase.Stationary);
         }
 
         public static void Run(float seconds)
@@ -74,41 +73,17 @@ namespace UnityEngine
             }
         }
 
-        public static void Touch(float x, float y)
-        {
-            Input.touches.Add(new Touch { position = new Vector2(x, y), phase = TouchPhase.Began });
-            Frame();
-        }
+        public static void Touch(float x, float y) => Input.touches.Add(new Touch { position = new Vector3(x, y), phase = TouchPhase.Began });
 
-        public static void Release()
-        {
-            SetPhase(TouchPhase.Ended);
-            Frame();
-        }
+        public static void Release() => Input.touches.ForEach(t => t.phase = TouchPhase.Ended);
 
-        private static void SetPhase(TouchPhase phase)
-        {
-            for (int i = 0; i < Input.touches.Count; i++)
-            {
-                Input.touches[i] = new Touch { position = Input.touches[i].position, phase = phase };
-            }
-        }
+        public static void Tap(float x, float y) => (Input.mousePosition, Input.mouseDown) = (new Vector3(x, y), true);
 
-        public static void Tap(float x, float y)
-        {
-            Input.mousePosition = new Vector3(x, y);
-            Input.mouseDown = true;
-            Frame();
-        }
-
-        public static void Key(KeyCode key)
-        {
-            Input.keys.Add(key);
-            Frame();
-        }
+        public static void Key(KeyCode key) => Input.keys.Add(key);
 
         public static void Click(Button button)
         {
+            Frame();
             var data = new BaseEventData { selectedObject = button.gameObject };
             button.GetComponent<EventTrigger>()?.triggers.Where(e => e.eventID == EventTriggerType.PointerDown).ToList().ForEach(e => e.callback.Invoke(data));
             if (button.interactable)
@@ -125,7 +100,6 @@ namespace UnityEngine
             destroying.Clear();
             sceneToLoad = null;
             Time.timeScale = 1;
-            Quit = false;
             Input.touches.Clear();
         }
     }

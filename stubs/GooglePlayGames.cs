@@ -1,17 +1,17 @@
-// Stand-in for the Google Play Games plugin, not the plugin: it signs a local player in, with no server, and says which board it would show.
+// Stand-in for the Google Play Games plugin, not the plugin: it signs a local player in, with no server.
 using System;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 
 namespace GooglePlayGames
 {
-    public class PlayGamesPlatform : ISocialPlatform, ILocalUser
+    public class PlayGamesPlatform
     {
         public static bool DebugLogEnabled;
 
         public static PlayGamesPlatform Instance { get; private set; } = new PlayGamesPlatform();
 
-        public ILocalUser localUser => this;
+        public PlayGamesPlatform localUser => this;
         public bool authenticated { get; private set; }
 
         public static void InitializeInstance(PlayGamesClientConfiguration configuration) => Instance = new PlayGamesPlatform();

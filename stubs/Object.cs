@@ -30,9 +30,6 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
-        public static GameObject Instantiate(GameObject original, Transform parent) =>
-            Instantiate(original, parent.position, Quaternion.identity, parent);
-
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent = null)
         {
             GameObject copy = null;
@@ -66,24 +63,12 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
-        public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
-            if (value == activeSelf)
-            {
-                return;
-            }
-
             activeSelf = value;
-            if (value)
-            {
-                Engine.Wake(this);
-            }
-            else
-            {
-                Engine.Sleep(this);
-            }
+            Engine.Refresh(this);
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -92,7 +77,7 @@ namespace UnityEngine
         {
             T component = new T { gameObject = this };
             components.Add(component);
-            Engine.Wake(this);
+            Engine.Refresh(this);
             return component;
         }
 
@@ -120,14 +105,7 @@ namespace UnityEngine
     {
         internal bool awake, on, started;
 
-        public void StartCoroutine(IEnumerator routine)
-        {
-            var coroutine = new Engine.Coroutine { owner = this, routine = routine };
-            if (coroutine.Step())
-            {
-                Engine.coroutines.Add(coroutine);
-            }
-        }
+        public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Coroutine { owner = this, routine = routine });
     }
 
     public class WaitForSeconds
@@ -178,7 +156,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<GameObject> destroying = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        internal const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         internal static int building;
         internal static float time;
         internal static string sceneToLoad;
@@ -188,16 +166,14 @@ namespace UnityEngine
             internal MonoBehaviour owner;
             internal IEnumerator routine;
             internal float wake;
+        }
 
-            internal bool Step()
+        internal static void Resume(Coroutine coroutine)
+        {
+            if (coroutine.routine.MoveNext())
             {
-                if (!routine.MoveNext())
-                {
-                    return false;
-                }
-
-                wake = time + ((routine.Current as WaitForSeconds)?.seconds ?? 0);
-                return true;
+                coroutine.wake = time + ((coroutine.routine.Current as WaitForSeconds)?.seconds ?? 0);
+                coroutines.Add(coroutine);
             }
         }
 
@@ -206,12 +182,7 @@ namespace UnityEngine
 
         internal static void Send(MonoBehaviour behaviour, string message, object argument = null)
         {
-            var key = (behaviour.GetType(), message);
-            if (!methods.TryGetValue(key, out MethodInfo method))
-            {
-                method = methods[key] = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            }
-
+            MethodInfo method = behaviour.GetType().GetMethod(message, Members);
             try
             {
                 method?.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new[] { argument });
@@ -224,18 +195,15 @@ namespace UnityEngine
 
         internal static void Broadcast(string message)
         {
-            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>().Where(b => b.on))
             {
-                if (behaviour.on && !behaviour.started)
+                if (!behaviour.started)
                 {
                     behaviour.started = true;
                     Send(behaviour, "Start");
                 }
 
-                if (behaviour.on)
-                {
-                    Send(behaviour, message);
-                }
+                Send(behaviour, message);
             }
         }
 
@@ -245,70 +213,41 @@ namespace UnityEngine
             building++;
             build();
             building--;
-            foreach (GameObject gameObject in objects.Skip(first).ToList())
-            {
-                Wake(gameObject);
-            }
+            objects.Skip(first).ToList().ForEach(Refresh);
         }
 
-        internal static void Wake(GameObject gameObject)
+        internal static void Refresh(GameObject gameObject)
         {
-            if (building > 0 || gameObject.destroyed || !gameObject.activeInHierarchy)
+            if (building > 0)
             {
                 return;
             }
 
             foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
             {
-                if (!behaviour.awake)
+                if (gameObject.activeInHierarchy && !behaviour.awake)
                 {
                     behaviour.awake = true;
                     Send(behaviour, "Awake");
                 }
 
-                if (!behaviour.on && gameObject.activeInHierarchy)
+                if (behaviour.on != gameObject.activeInHierarchy)
                 {
-                    behaviour.on = true;
-                    Send(behaviour, "OnEnable");
+                    behaviour.on = !behaviour.on;
+                    coroutines.RemoveAll(c => c.owner == behaviour);
+                    Send(behaviour, behaviour.on ? "OnEnable" : "OnDisable");
                 }
             }
 
-            foreach (Transform child in gameObject.transform.children.ToList())
-            {
-                Wake(child.gameObject);
-            }
-        }
-
-        internal static void Sleep(GameObject gameObject)
-        {
-            foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().Where(b => b.on).ToList())
-            {
-                behaviour.on = false;
-                coroutines.RemoveAll(c => c.owner == behaviour);
-                Send(behaviour, "OnDisable");
-            }
-
-            foreach (Transform child in gameObject.transform.children.ToList())
-            {
-                Sleep(child.gameObject);
-            }
+            gameObject.transform.children.ToList().ForEach(c => Refresh(c.gameObject));
         }
 
         internal static void Remove(GameObject gameObject)
         {
-            if (gameObject.destroyed)
-            {
-                return;
-            }
-
-            Sleep(gameObject);
-            foreach (Transform child in gameObject.transform.children.ToList())
-            {
-                Remove(child.gameObject);
-            }
-
             gameObject.transform.SetParent(null);
             gameObject.destroyed = true;
+            Refresh(gameObject);
+            gameObject.transform.children.ToList().ForEach(c => Remove(c.gameObject));
             gameObject.components.ForEach(c => c.destroyed = true);
             objects.Remove(gameObject);
         }

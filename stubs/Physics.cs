@@ -11,11 +11,7 @@ namespace UnityEngine
     {
         public Vector3 velocity;
 
-        public Quaternion rotation
-        {
-            get => transform.rotation;
-            set => transform.rotation = value;
-        }
+        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
         {
@@ -79,11 +75,7 @@ namespace UnityEngine
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius) => Engine.Active<Collider>().Where(c =>
-        {
-            var closest = new Vector3(
-                Math.Clamp(position.x, c.min.x, c.max.x), Math.Clamp(position.y, c.min.y, c.max.y), Math.Clamp(position.z, c.min.z, c.max.z));
-            return (closest - position).magnitude <= radius;
-        }).ToArray();
+            Enumerable.Range(0, 3).Sum(i => MathF.Pow(Math.Clamp(position[i], c.min[i], c.max[i]) - position[i], 2)) <= radius * radius).ToArray();
 
         internal static void Step()
         {
@@ -102,8 +94,11 @@ namespace UnityEngine
                     Collider a = colliders[i], b = colliders[j];
                     if ((a.GetComponent<Rigidbody>() ?? b.GetComponent<Rigidbody>()) != null && Overlap(a, b) && now.Add((a, b)) && !touching.Contains((a, b)))
                     {
-                        Collide(a.gameObject, b.gameObject);
-                        Collide(b.gameObject, a.gameObject);
+                        foreach (var (self, other) in new[] { (a, b), (b, a) })
+                        {
+                            self.gameObject.components.OfType<MonoBehaviour>().Where(m => m.on).ToList()
+                                .ForEach(m => Engine.Send(m, "OnCollisionEnter", new Collision { gameObject = other.gameObject }));
+                        }
                     }
                 }
             }
@@ -113,14 +108,6 @@ namespace UnityEngine
 
         private static bool Overlap(Collider a, Collider b) => Enumerable.Range(0, 3).All(axis =>
             Math.Abs(a.transform.position[axis] - b.transform.position[axis]) * 2 < a.size[axis] + b.size[axis]);
-
-        private static void Collide(GameObject gameObject, GameObject other)
-        {
-            foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().Where(b => b.on).ToList())
-            {
-                Engine.Send(behaviour, "OnCollisionEnter", new Collision { gameObject = other });
-            }
-        }
     }
 
     public class Camera : Component

@@ -10,9 +10,9 @@ namespace UnityEngine
 
     public enum KeyCode { Space, Escape }
 
-    public struct Touch
+    public class Touch
     {
-        public Vector2 position;
+        public Vector3 position;
         public TouchPhase phase;
     }
 
@@ -112,21 +112,10 @@ namespace UnityEngine
         public static void CaptureScreenshot(string filename) => File.WriteAllBytes(filename, new byte[0]);
     }
 
-    public interface ILocalUser
-    {
-        bool authenticated { get; }
-        void Authenticate(Action<bool> callback);
-    }
-
-    public interface ISocialPlatform
-    {
-        ILocalUser localUser { get; }
-    }
-
     public static class Social
     {
-        public static ISocialPlatform Active { get; set; }
-        public static ILocalUser localUser => Active.localUser;
+        public static GooglePlayGames.PlayGamesPlatform Active { get; set; }
+        public static GooglePlayGames.PlayGamesPlatform localUser => Active.localUser;
     }
 }
 

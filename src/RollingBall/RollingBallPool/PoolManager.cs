@@ -8,7 +8,6 @@ namespace RollingBall.RollingBallPool
         [SerializeField] private List<GameObject> prefabs = new List<GameObject>();
 
         private static PoolManager instance;
-        private List<Transform> pools = new List<Transform>();
 
         private void Awake()
         {
@@ -19,9 +18,7 @@ namespace RollingBall.RollingBallPool
 
                 foreach (var prefab in prefabs)
                 {
-                    Transform pool = new GameObject(prefab.name + "Pool").transform;
-                    pool.SetParent(transform);
-                    pools.Add(pool);
+                    new GameObject(prefab.name + "Pool").transform.SetParent(transform);
                 }
             }
             else if (instance != this)
@@ -32,7 +29,7 @@ namespace RollingBall.RollingBallPool
 
         public static PoolObject Get(int index)
         {
-            Transform pool = instance.pools[index];
+            Transform pool = instance.transform.GetChild(index);
             PoolObject poolObject = null;
 
             for (int i = 0; i < pool.childCount && poolObject == null; i++)
@@ -45,7 +42,7 @@ namespace RollingBall.RollingBallPool
 
             if (poolObject == null)
             {
-                poolObject = Instantiate(instance.prefabs[index], pool).GetComponent<PoolObject>();
+                poolObject = Instantiate(instance.prefabs[index], pool.position, Quaternion.identity, pool).GetComponent<PoolObject>();
             }
 
             poolObject.gameObject.SetActive(true);
