@@ -126,7 +126,7 @@ namespace RollingBall.Host
                 {
                     GameObject segment = Track("Segment");
                     segment.AddComponent<PoolObject>();
-                    var points = new List<GameObject> { Make("Point", segment.transform, -3, 0, -6), Make("Point", segment.transform), Make("Point", segment.transform, 3, 0, 6) };
+                    var points = Enumerable.Range(-1, 3).Select(i => Make("Point", segment.transform, 3 * i, 0, 6 * i)).ToList();
                     segment.AddComponent<SegmentInfo>().Set("stayEnemyPoints", points);
                     return segment;
                 })
@@ -135,7 +135,7 @@ namespace RollingBall.Host
             {
                 GameObject enemy = Make(range + "Enemy");
                 enemy.tag = "Enemy";
-                enemy.AddComponent<Collider>().size = new Vector3(1 + i / 2f, 1 + i / 2f, 1 + i / 2f);
+                enemy.AddComponent<Collider>().size = new Vector3(1, 1, 1) * (1 + i / 2f);
                 enemy.AddComponent<Rigidbody>();
                 enemy.AddComponent<PoolObject>();
                 enemy.AddComponent<PushEnemy>().Set("minForce", 0.1f * (i + 1)).Set("maxForce", 0.2f * (i + 1));

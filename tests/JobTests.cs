@@ -35,9 +35,9 @@ namespace RollingBall.Tests
             return output.ToString();
         }
 
-        private BallMovementWithTurns Play(float chanceForSpawnEnemy)
+        private BallMovementWithTurns Play(float chanceForSpawnEnemy, string button = "Play")
         {
-            Do("click Play");
+            Do("click " + button);
             Find("Enemies").GetComponent<EnemyEventGenerator>().Set("chanceForSpawnEnemy", chanceForSpawnEnemy);
             return Find("Ball").GetComponent<BallMovementWithTurns>();
         }
@@ -148,14 +148,18 @@ namespace RollingBall.Tests
             BallMovementWithTurns ball = Play(1);
             Do("run 3.5");
             Assert.Null(Find("Ball"));
+            Assert.False(BallMovementWithTurns.isAlive);
             Do("run 1.1");
             Assert.Equal(ball.Distance.ToString(), Find("FinalScore").GetComponent<Text>().text);
             Assert.Null(Find("PauseButton"));
-            Do("click Restart");
+            Play(1, "Restart");
             Assert.True(BallMovementWithTurns.isAlive);
             Assert.False(GameOverManager.isGameOver);
             Assert.Equal(0, Count("EasyEnemy") + Count("Segment"));
-            Do("run 0.1");
+            Do("run 4.6", "click Menu");
+            Assert.True(BallMovementWithTurns.isAlive);
+            Assert.False(GameOverManager.isGameOver);
+            Assert.Equal(0, Count("Segment"));
             Assert.Equal(4, Find("SegmentPool").transform.childCount);
         }
 
@@ -170,7 +174,6 @@ namespace RollingBall.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("AchievementDistance50"));
             Assert.Equal(0, PlayerPrefs.GetInt("DistanceMoved"));
             Do("click PauseButton", "click Menu", "click ShopAndAchievements");
-            Assert.Equal(0, Count("Segment"));
             Assert.True(Find("AchievementDistance50").GetComponent<Button>().interactable);
             Assert.False(Find("AchievementDistance100").GetComponent<Button>().interactable);
             Do("click Play", "key Space");
