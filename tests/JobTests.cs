@@ -168,16 +168,16 @@ namespace RollingBall.Tests
         {
             PlayerPrefs.SetInt("CountGames", 4);
             BallMovementWithTurns ball = Play(0);
-            ball.Distance = 49;
+            ball.Distance = 199;
             Do("run 1.1");
             Assert.Equal(1, PlayerPrefs.GetInt("AchievementPlay5Times"));
-            Assert.Equal(1, PlayerPrefs.GetInt("AchievementDistance50"));
+            Assert.Equal(1, PlayerPrefs.GetInt("AchievementDistance200"));
             Assert.Equal(0, PlayerPrefs.GetInt("DistanceMoved"));
             Do("click PauseButton", "click Menu", "click ShopAndAchievements");
-            Assert.True(Find("AchievementDistance50").GetComponent<Button>().interactable);
+            Assert.True(Find("AchievementDistance200").GetComponent<Button>().interactable);
             Assert.False(Find("AchievementDistance100").GetComponent<Button>().interactable);
             Do("click Play", "key Space");
-            Assert.Equal(0, PlayerPrefs.GetInt("AchievementDistance50"));
+            Assert.Equal(0, PlayerPrefs.GetInt("AchievementDistance200"));
         }
 
         [Fact]

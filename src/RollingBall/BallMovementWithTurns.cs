@@ -192,10 +192,10 @@ namespace RollingBall
                 case 100:
                     NotifyObservers(this, EventType.AchievementDistance100);
                     break;
-                case 150:
+                case 200:
                     NotifyObservers(this, EventType.AchievementDistance200);
                     break;
-                case 250:
+                case 300:
                     NotifyObservers(this, EventType.AchievementDistance300);
                     break;
             }
