@@ -10,7 +10,7 @@ public class CameraRotator : MonoBehaviour
         if (target)
         {
             transform.LookAt(target.position + new Vector3(0, 4, 0));
-            transform.RotateAround(target.transform.position, Vector3.up, Time.deltaTime * speed);
+            transform.RotateAround(target.position, Vector3.up, Time.deltaTime * speed);
         }
     }
 }

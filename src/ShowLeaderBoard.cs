@@ -29,7 +29,7 @@ public class ShowLeaderBoard : MonoBehaviour
     {
         if (Social.Active.localUser.authenticated)
         {
-            GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+            PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
         }
     }
 }

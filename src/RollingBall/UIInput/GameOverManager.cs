@@ -35,7 +35,7 @@ namespace RollingBall.UIInput
             isGameOver = false;
             BallMovementWithTurns.isAlive = true;
             PoolManager.ReturnAllObjectsInAllPools();
-            UnityEngine.PlayerPrefs.SetInt("CanWatchAdv", 1);
+            PlayerPrefs.SetInt("CanWatchAdv", 1);
             UIManager.Instance.LoadScene(name);
         }
 
@@ -44,14 +44,14 @@ namespace RollingBall.UIInput
             SoundManager.PlaySoundUI("BtnSound");
             isGameOver = false;
             BallMovementWithTurns.isAlive = true;
-            UnityEngine.PlayerPrefs.SetInt("CanWatchAdv", 1);
+            PlayerPrefs.SetInt("CanWatchAdv", 1);
             PoolManager.ReturnAllObjectsInAllPools();
             UIManager.Instance.LoadScene(name);
         }
 
         IEnumerator WaitBeforeGameOver(float delay)
         {
-            yield return new UnityEngine.WaitForSeconds(delay);
+            yield return new WaitForSeconds(delay);
             UIManager.Instance.ActiveGameObject(panelGameOver, true);
             UIManager.Instance.ActiveGameObject(pauseBtn, false);
             finalScore.text = player.Distance.ToString();
