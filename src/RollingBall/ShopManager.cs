@@ -14,8 +14,7 @@ namespace RollingBall
 
         private void Awake()
         {
-            EventType entity = EventType.BallDeath;
-            FieldInfo[] allConstants = GetConstants(entity.GetType());
+            FieldInfo[] allConstants = GetConstants(typeof(EventType));
             foreach (FieldInfo constant in allConstants)
             {
                 achievementValues.Add(constant.Name, GetAchievementValue(constant.Name));
