@@ -16,9 +16,9 @@ namespace RollingBall
 
         void Start()
         {
-            float sped = Random.Range(minForce, maxForce);
+            float speed = Random.Range(minForce, maxForce);
             rb.rotation = Random.rotation;
-            rb.velocity = RandomVector(-1, 1) * sped;
+            rb.velocity = RandomVector(-1, 1) * speed;
         }
 
         Vector3 RandomVector(float min, float max)
