@@ -67,7 +67,7 @@ namespace RollingBall
                 if (points.transform.childCount > 0)
                 {
                     points.transform.GetChild(0).GetComponent<PoolObject>().Return();
-                };
+                }
             }
         }
 
