@@ -35,7 +35,7 @@ namespace RollingBall
 
         void GetEnemyObjectAndSetOnPosition(List<GameObject> positions)
         {
-            foreach (var points in positions)
+            foreach (var point in positions)
             {   
                 if (Random.Range(0, 1f) < chanceForSpawnEnemy)
                 {
@@ -54,19 +54,19 @@ namespace RollingBall
                         enemyAppearence = PoolManager.Get(Random.Range(minIndexHardEnemyInPool, maxIndexHardEnemyInPool + 1));
                     }
 
-                    enemyAppearence.transform.SetParent(points.transform);
-                    enemyAppearence.transform.position = points.transform.position;
+                    enemyAppearence.transform.SetParent(point.transform);
+                    enemyAppearence.transform.position = point.transform.position;
                 }                
             }
         }
 
         void ClearEnemies(SegmentInfo info)
         {
-            foreach (var points in info.StayEnemyPoints)
+            foreach (var point in info.StayEnemyPoints)
             {
-                if (points.transform.childCount > 0)
+                if (point.transform.childCount > 0)
                 {
-                    points.transform.GetChild(0).GetComponent<PoolObject>().Return();
+                    point.transform.GetChild(0).GetComponent<PoolObject>().Return();
                 }
             }
         }
